@@ -7,6 +7,7 @@
     <style>#pisci td { border: 1px solid #999; padding: 2px 6px; } #pisci tr:first-child { font-weight: bold; } .izabran { background: #fd6; }</style>
     <script>
         var izabran = null;
+        var naslov;
 
         function el(id)
         {
@@ -32,18 +33,16 @@
         function osvezi()
         {
             izabran = null;
-            poziv("GetColumn", { name: "" }, function (naslov) {
-                poziv("Get", { id: el("Mode").value }, function (pisci) {
-                    var t = el("pisci");
-                    t.innerHTML = "";
-                    red(t, naslov[0]);
-                    pisci.forEach(function (p) {
-                        red(t, p).onclick = function () {
-                            [].forEach.call(t.rows, function (r) { r.className = ""; });
-                            this.className = "izabran";
-                            izabran = p.col_0;
-                        };
-                    });
+            poziv("Get", { id: el("Mode").value }, function (pisci) {
+                var t = el("pisci");
+                t.innerHTML = "";
+                red(t, naslov);
+                pisci.forEach(function (p) {
+                    red(t, p).onclick = function () {
+                        [].forEach.call(t.rows, function (r) { r.className = ""; });
+                        this.className = "izabran";
+                        izabran = p.col_0;
+                    };
                 });
             });
         }
@@ -79,7 +78,7 @@
             poziv("GetPisci", { id: "" }, function (pisci) {
                 pisci.forEach(function (p) { el("cmbAutor").add(new Option(p.col_1 + " " + p.col_2, p.col_0)); });
             });
-            osvezi();
+            poziv("GetColumn", { name: "" }, function (r) { naslov = r[0]; osvezi(); });
         };
     </script>
 </head>

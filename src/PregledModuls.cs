@@ -17,9 +17,9 @@ public partial class PregledModuls : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        var something = Request.QueryString.Get("var");
-        knjiga.Value = something;
-        if (Convert.ToInt32(something) == 0)
+        var idKnjige = Request.QueryString.Get("var");
+        knjiga.Value = idKnjige;
+        if (Convert.ToInt32(idKnjige) == 0)
         {
             HttpContext.Current.Session["KorId"] = 0;
             System.Data.DataTable zanr;
@@ -29,11 +29,11 @@ public partial class PregledModuls : System.Web.UI.Page
             cmbZanr.DataValueField = zanr.Columns[0].ColumnName;
             cmbZanr.DataBind();
 
-            System.Data.DataTable irv;
-            BibliotekaDataAccess.GetIzdavac(out irv);
-            cmbIzdavac.DataSource = irv;
-            cmbIzdavac.DataTextField = irv.Columns[1].ColumnName;
-            cmbIzdavac.DataValueField = irv.Columns[0].ColumnName;
+            System.Data.DataTable izdavac;
+            BibliotekaDataAccess.GetIzdavac(out izdavac);
+            cmbIzdavac.DataSource = izdavac;
+            cmbIzdavac.DataTextField = izdavac.Columns[1].ColumnName;
+            cmbIzdavac.DataValueField = izdavac.Columns[0].ColumnName;
             cmbIzdavac.DataBind();
 
             System.Data.DataTable zbirka;
@@ -45,8 +45,8 @@ public partial class PregledModuls : System.Web.UI.Page
         }
         else
         {
-            HttpContext.Current.Session["KorId"] = Convert.ToInt32(something);
-            Mode.Value = something;
+            HttpContext.Current.Session["KorId"] = Convert.ToInt32(idKnjige);
+            Mode.Value = idKnjige;
             System.Data.DataTable z;
             System.Data.DataTable zanr;
             BibliotekaDataAccess.GetZanr(out zanr);
@@ -54,15 +54,15 @@ public partial class PregledModuls : System.Web.UI.Page
             cmbZanr.DataTextField = zanr.Columns[1].ColumnName;
             cmbZanr.DataValueField = zanr.Columns[0].ColumnName;
             cmbZanr.DataBind();
-            BibliotekaDataAccess.GetKnjigaById(Convert.ToInt32(something), out z);
+            BibliotekaDataAccess.GetKnjigaById(Convert.ToInt32(idKnjige), out z);
             cmbZanr.Items.FindByValue(z.Rows[0][11].ToString()).Selected = true;
 
 
-            System.Data.DataTable irv;
-            BibliotekaDataAccess.GetIzdavac(out irv);
-            cmbIzdavac.DataSource = irv;
-            cmbIzdavac.DataTextField = irv.Columns[1].ColumnName;
-            cmbIzdavac.DataValueField = irv.Columns[0].ColumnName;
+            System.Data.DataTable izdavac;
+            BibliotekaDataAccess.GetIzdavac(out izdavac);
+            cmbIzdavac.DataSource = izdavac;
+            cmbIzdavac.DataTextField = izdavac.Columns[1].ColumnName;
+            cmbIzdavac.DataValueField = izdavac.Columns[0].ColumnName;
             cmbIzdavac.DataBind();
             cmbIzdavac.Items.FindByValue(z.Rows[0][12].ToString()).Selected = true;
 
@@ -160,9 +160,9 @@ public partial class PregledModuls : System.Web.UI.Page
     public static string Update(string naziv, string opisD, string godina, int zanr, int izdavac, int grupa, string broj)
     {
         int ID = 0;
-        int MemID = (int)(HttpContext.Current.Session["KorId"]);
+        int idKnjige = (int)(HttpContext.Current.Session["KorId"]);
         BibliotekaDataAccess d = new BibliotekaDataAccess();
-        d.UpdateKnjige(MemID, naziv, opisD, godina, zanr, izdavac, grupa, broj);
+        d.UpdateKnjige(idKnjige, naziv, opisD, godina, zanr, izdavac, grupa, broj);
         List<ColumnsTable> lst = new List<ColumnsTable>();
         lst.Add(new ColumnsTable()
         {

@@ -94,7 +94,7 @@ public partial class PregledModuls : System.Web.UI.Page
             idd = Convert.ToInt32(id);
         }
         System.Data.DataTable dt;
-        BibliotekaDataAccess.GetPisciById(Convert.ToInt32(idd), out dt);
+        BibliotekaDataAccess.GetPisciById(idd, out dt);
 
         List<ColumnsTable> lst = new List<ColumnsTable>();
         foreach (System.Data.DataRow dr in dt.Rows)
@@ -199,7 +199,6 @@ public partial class PregledModuls : System.Web.UI.Page
     public static string VratiMaxKnjigu()
     {
         int Value = 0;
-        BibliotekaDataAccess d = new BibliotekaDataAccess();
         Value = BibliotekaDataAccess.vratiKnjigaID();
         List<ColumnsTable> lst = new List<ColumnsTable>();
         lst.Add(new ColumnsTable()

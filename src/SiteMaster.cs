@@ -9,20 +9,4 @@ public partial class SiteMaster : MasterPage
     {
 
     }
-
-    protected global::System.Web.Profile.DefaultProfile Profile
-    {
-        get
-        {
-            return ((global::System.Web.Profile.DefaultProfile)(this.Context.Profile));
-        }
-    }
-
-    protected global::ASP.global_asax ApplicationInstance
-    {
-        get
-        {
-            return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
-        }
-    }
 }
